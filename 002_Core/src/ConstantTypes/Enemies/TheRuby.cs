@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Core.ConstantTypes.Enemies
+{
+    /// <summary>
+    /// Uses only the base Enemy settings.
+    /// </summary>
+    public class TheRuby : Enemy
+    {
+    }
+}

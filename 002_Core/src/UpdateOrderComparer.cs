@@ -1,0 +1,25 @@
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Core
+{
+    /// <summary>
+    /// Orders update entries by ascending UpdateOrder for sorting.
+    /// </summary>
+    class UpdateOrderComparer : IComparer<UpdateManager.Entry>
+    {
+        public static readonly UpdateOrderComparer Default = new UpdateOrderComparer();
+
+        public int Compare(UpdateManager.Entry x, UpdateManager.Entry y)
+        {
+            // Only the same instance compares as equal.
+            if ((object)x == (object)y)
+                return 0;
+
+            if (x.UpdateOrder < y.UpdateOrder)
+                return -1;
+
+            return 1;
+        }
+    }
+}
