@@ -3,9 +3,16 @@ using System.Collections.Generic;
 using Core;
 using UnityEngine;
 
+/// <summary>
+/// The values index the supported languages.
+/// </summary>
 public enum Languages {
 	English,
 	Danish,
+	/// <summary>
+	/// Num must stay last so that its value equals the language count.
+	/// </summary>
+	Num, // Keep this last
 }
 
 /// <summary>

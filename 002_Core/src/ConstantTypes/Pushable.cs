@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Core.ConstantTypes
+{
+    /// <summary>
+    /// Base of the pushable tuning assets.
+    /// </summary>
+    public class Pushable : ScriptableObject
+    {
+    }
+}
