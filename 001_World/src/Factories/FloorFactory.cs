@@ -4,11 +4,11 @@ namespace World.Factories
 {
     using Core;
     using Core.Utility;
+    using Construction;
     using Implementations;
     using Settings;
     using UnityEngine;
     using World.Interfaces;
-    using Constants;
     using World.Implementations.RoomObjects;
     using System.Collections;
 

@@ -13,8 +13,41 @@ namespace World.Factories
     /// </summary>
     public static class ShadowFactory
     {
+        /// <summary>
+        /// Finds the shadow of each room tile that casts none itself, from the casters on its left
+        /// (L), above it (U) and above-left (D): L and U give an LShape, U alone Horizontal (with D)
+        /// or HorizontalEdge, L alone Vertical (with D) or VerticalEdge, D alone a Box.
+        /// </summary>
+        /// <param name="shadowCasters">The tile positions of the walls.</param>
+        /// <param name="room">The room, whose Data.Shadows is filled.</param>
         internal static void FindShadowTypes(List<Point> shadowCasters, Room room)
         {
+            HashSet<Point> casters = new HashSet<Point>(shadowCasters);
+            List<Shadow> shadows = new List<Shadow>();
+            Point origin = Position.ToTilePositionFromRoom(room.Data.Index);
+
+            for (int x = origin.X; x < origin.X + room.Data.Width; x++)
+            {
+                for (int y = origin.Y; y < origin.Y + room.Data.Height; y++)
+                {
+                    if (casters.Contains(new Point(x, y))) continue;
+
+                    bool left = casters.Contains(new Point(x - 1, y));
+                    bool up = casters.Contains(new Point(x, y + 1));
+                    bool diagonal = casters.Contains(new Point(x - 1, y + 1));
+
+                    if (left && up)
+                        shadows.Add(new Shadow(new Point(x, y), ShadowShape.LShape));
+                    else if (up)
+                        shadows.Add(new Shadow(new Point(x, y), diagonal ? ShadowShape.Horizontal : ShadowShape.HorizontalEdge));
+                    else if (left)
+                        shadows.Add(new Shadow(new Point(x, y), diagonal ? ShadowShape.Vertical : ShadowShape.VerticalEdge));
+                    else if (diagonal)
+                        shadows.Add(new Shadow(new Point(x, y), ShadowShape.Box));
+                }
+            }
+
+            room.Data.Shadows = shadows;
         }
 
         /// <summary>

@@ -1,10 +1,10 @@
 namespace World.Implementations {
     using UnityEngine;
-    using World.Interfaces;
-    using World.Settings;
+    using Interfaces;
+    using Settings;
     using System;
     using Core;
-    using World.Construction;
+    using Construction;
 
     /// <summary>
     /// Shares one component among rooms by counting CreateObject and Destroy calls. The component

@@ -1,7 +1,7 @@
 namespace World.Implementations
 {
     using UnityEngine;
-    using World.Interfaces;
+    using Interfaces;
 
     /// <summary>
     /// Holds a reference to a transportation object that may change.

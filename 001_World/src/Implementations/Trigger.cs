@@ -1,7 +1,6 @@
 namespace World.Implementations
 {
-    using World.Interfaces;
-    using Constants;
+    using Interfaces;
 
     /// <summary>
     /// The class that represents a Trigger in the world.

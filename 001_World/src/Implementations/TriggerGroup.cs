@@ -2,9 +2,8 @@ using System.Collections.Generic;
 
 namespace World.Implementations
 {
-    using World.Interfaces;
+    using Interfaces;
     using UnityEngine;
-    using Constants;
     using System;
 
     /// <summary>

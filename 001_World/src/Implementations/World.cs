@@ -14,7 +14,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using World.Construction;
-using World.Implementations.Persistence;
 using World.Implementations.RoomObjects;
 using World.Interfaces;
 using World.Settings;

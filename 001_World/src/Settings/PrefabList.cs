@@ -1,9 +1,8 @@
 namespace World.Settings {
     using System;
     using UnityEngine;
-    using WorldInterfaces;
+    using World.Interfaces;
     using System.Collections.Generic;
-    using BaseClasses;
     using World.Settings;
 
     /// <summary>

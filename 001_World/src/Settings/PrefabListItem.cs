@@ -1,6 +1,6 @@
 namespace World.Settings {
     using UnityEngine;
-    using WorldInterfaces;
+    using World.Interfaces;
 
     /// <summary>
     /// Type is the key PrefabList maps by, so give each type one item.

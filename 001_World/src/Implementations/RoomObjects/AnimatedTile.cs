@@ -4,6 +4,7 @@ namespace World.Implementations.RoomObjects
     using Settings;
     using Construction;
     using Components;
+    using Interfaces;
 
     /// <summary>
     /// An animated tile in the world.

@@ -3,10 +3,8 @@ using UnityEngine;
 using World.Construction;
 using World.Interfaces;
 using World.Settings;
-using BaseClasses;
 using Core;
-using Core.Constants;
-using Core.Debug;
+using static Core.Constants;
 
 namespace World.Implementations.RoomObjects {
     internal class Door : StaticRoomObject, ITransportationObject {

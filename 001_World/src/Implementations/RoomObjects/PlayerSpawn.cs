@@ -5,8 +5,7 @@ namespace World.Implementations.RoomObjects
     using Construction;
     using Components;
     using UnityEngine;
-    using Constants;
-    using World.Interfaces;
+    using Interfaces;
 
     /// <summary>
     /// Represents a player spawn in the world.

@@ -5,7 +5,6 @@ namespace World.Implementations.RoomObjects
     using Construction;
     using Components;
     using UnityEngine;
-    using Constants;
     using Interfaces;
 
     /// <summary>

@@ -1,0 +1,9 @@
+namespace World.Components
+{
+    using Interfaces;
+
+    public class DecorationComponent : RoomObjectComponent, IDecoration
+    {
+        public int ID { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace World.Components
+{
+    using Interfaces;
+
+    public class StatueComponent : RoomObjectComponent, IStatue
+    {
+        public int Image { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace World.Interfaces
+{
+    public interface ISign : IRoomObject, IRoomObjectTransitions
+    {
+        string MessageID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace World.Interfaces
+{
+    public interface IStatue : IRoomObject, IRoomObjectTransitions
+    {
+        int Image { get; set; }
+    }
+}

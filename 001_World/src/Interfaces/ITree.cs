@@ -1,0 +1,7 @@
+namespace World.Interfaces
+{
+    public interface ITree : IRoomObject, IRoomObjectTransitions
+    {
+        int Version { get; set; }
+    }
+}
