@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's Object: names, copies and destroys engine objects.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -18,7 +19,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Copies the original's GameObject and its components onto a new GameObject, and returns
-        /// the copy of the object it was given. Any other object is copied memberwise.
+        /// the copy of the object it was given. As in Unity, a copy is a new object with the
+        /// original's serialized fields (public or [SerializeField]); the others start afresh.
         /// </summary>
         public static Object Instantiate(Object original)
         {
@@ -28,14 +30,14 @@ namespace UnityEngine
                 gameObject = component.gameObject;
 
             if (gameObject == null)
-                return (Object)original.MemberwiseClone();
+                return Copy(original);
 
             GameObject copy = new GameObject(gameObject.name + "(Clone)");
             copy.transform.position = gameObject.transform.position;
             Object result = copy;
             foreach (Component c in gameObject.components)
             {
-                Component cc = c == gameObject.transform ? copy.transform : copy.Attach((Component)c.MemberwiseClone());
+                Component cc = c == gameObject.transform ? copy.transform : copy.Attach((Component)Copy(c));
                 if (c == component)
                     result = cc;
             }
@@ -44,6 +46,22 @@ namespace UnityEngine
                 Engine.Awake(c);
 
             return result;
+        }
+
+        private static Object Copy(Object original)
+        {
+            Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
+            copy.objectName = original.objectName;
+            for (Type type = original.GetType(); type != typeof(Object); type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (field.IsPublic || field.IsDefined(typeof(SerializeField), false))
+                        field.SetValue(copy, field.GetValue(original));
+                }
+            }
+
+            return copy;
         }
 
         /// <summary>
