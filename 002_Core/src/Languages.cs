@@ -85,7 +85,7 @@ public class TextFetcher : MonoBehaviour {
 				int index = 0;
 				foreach (string s in real) {
 					outputThing += s;
-					if (index++ < parameters.Length) {
+					if (index++ < parameters.Length && index < real.Length) {
 						outputThing += parameters[index - 1];
 					}
 				}

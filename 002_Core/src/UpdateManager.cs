@@ -443,9 +443,9 @@ namespace Core
         }
 
         /// <summary>
-        /// Returns the slot after any run of entries with equal UpdateOrder, so items with equal
-        /// order keep their insertion order. A BinarySearch hit means the same Entry is already
-        /// present: it throws, or returns -1 if throwException is false.
+        /// Returns the slot after any run of entries with an equal order under the comparer, so
+        /// items with equal order keep their insertion order. A BinarySearch hit means the same
+        /// Entry is already present: it throws, or returns -1 if throwException is false.
         /// </summary>
         private int GetInsertIndex(Entry entry, List<Entry> targetList, IComparer<Entry> comparer,
                                    bool throwException = true)
@@ -454,8 +454,10 @@ namespace Core
             if (insertIndex < 0)
             {
                 insertIndex = ~insertIndex;
+                // The entries from here on have an order at least the entry's, so the comparer
+                // puts the entry after one only when their orders are equal.
                 while (insertIndex < targetList.Count &&
-                       targetList[insertIndex].Item.UpdateOrder == entry.Item.UpdateOrder)
+                       comparer.Compare(entry, targetList[insertIndex]) > 0)
                 {
                     insertIndex++;
                 }
@@ -580,7 +582,7 @@ namespace Core
                 oldItemIndex = (oldItemIndex == 0) ? 1 : 0;
 
                 // Entries are cleaned up in reverse of the removal list's StartOrder. An entry
-                // still waiting in an add buffer is not taken out of it by items.Remove.
+                // still waiting in an add buffer is taken out of it too, so it never starts.
                 for (int i = list.Count - 1; i >= 0; i--)
                 {
                     Entry entry = list[i];
@@ -594,6 +596,8 @@ namespace Core
                     }
 
                     items.Remove(entry);
+                    newItems[0].Remove(entry);
+                    newItems[1].Remove(entry);
                 }
 
                 list.Clear();

@@ -30,12 +30,14 @@ namespace CoreTests
         public void FetchFillsPlaceholdersInOrder()
         {
             Assert.Equal("Hello Ann, you have 3 coins\nBye", fetcher.Fetch("greet", new[] { "Ann", "3" }));
+            Assert.Equal("Bye", fetcher.Fetch("bye", new[] { "extra" }));
         }
 
         [Fact]
         public void MissingIdReturnsTheId()
         {
-            Assert.Equal("comment", fetcher.Fetch("comment"));
+            // The comment line defines no ID "# comment".
+            Assert.Equal("# comment", fetcher.Fetch("# comment"));
         }
 
         [Fact]

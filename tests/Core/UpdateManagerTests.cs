@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Core;
@@ -61,13 +62,14 @@ namespace CoreTests
         {
             StartManager();
             UpdateManager.Add(new Probe("b", log, updateOrder: 1, startOrder: 2));
+            UpdateManager.Add(new Probe("c", log, updateOrder: 1, startOrder: 0));
             UpdateManager.Add(new Probe("a", log, updateOrder: 2, startOrder: 1));
 
             Engine.RunFrame();
             Engine.RunFrame();
 
-            string[] frame = { "input.Tick", "b.Tick", "a.Tick", "collision.Tick", "b.LateTick", "a.LateTick", "collision.LateTick" };
-            Assert.Equal(new[] { "a.Initialize", "b.Initialize" }.Concat(frame).Concat(frame), log);
+            string[] frame = { "input.Tick", "c.Tick", "b.Tick", "a.Tick", "collision.Tick", "c.LateTick", "b.LateTick", "a.LateTick", "collision.LateTick" };
+            Assert.Equal(new[] { "c.Initialize", "a.Initialize", "b.Initialize" }.Concat(frame).Concat(frame), log);
         }
 
         [Fact]
@@ -97,6 +99,26 @@ namespace CoreTests
             Engine.RunFrame();
 
             Assert.Equal(new[] { "item.Initialize", "item.Tick", "item.LateTick", "item.Tick", "item.LateTick", "item.Cleanup" }, Calls("item"));
+        }
+
+        [Fact]
+        public void ItemAddedAndRemovedInOneFrameNeverStarts()
+        {
+            StartManager();
+            Probe item = new Probe("item", log);
+            ((Coroutines.Manager)UpdateManager.Coroutines).StartCoroutine(AddAndRemove(item));
+
+            Engine.RunFrame();
+            Engine.RunFrame();
+
+            Assert.Equal(new[] { "item.Cleanup" }, Calls("item"));
+        }
+
+        private static IEnumerator AddAndRemove(IUpdatable item)
+        {
+            yield return null;
+            UpdateManager.Add(item);
+            UpdateManager.Remove(item);
         }
 
         [Fact]
