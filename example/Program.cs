@@ -35,7 +35,7 @@ namespace Example
             PrintWhere(world, texts, output);
 
             string line;
-            while ((line = input.ReadLine()) != null)
+            while ((line = input.ReadLine()) != null && line.Trim() != "quit")
             {
                 string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 if (words.Length == 0) continue;
@@ -44,8 +44,6 @@ namespace Example
                 int number;
                 switch (words[0])
                 {
-                    case "quit":
-                        return;
                     case "list":
                         for (int i = 0; i < exits.Count; i++)
                         {
@@ -88,6 +86,9 @@ namespace Example
 
                 PrintWhere(world, texts, output);
             }
+
+            // The game ends: its update manager and texts go with their GameObject.
+            UnityEngine.Object.Destroy(texts.gameObject);
         }
 
         /// <summary>
