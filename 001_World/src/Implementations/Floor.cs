@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace World.Implementations
 {
     using Core;
@@ -34,7 +36,8 @@ namespace World.Implementations
                 }
             }
 
-            foreach (RoomFactory roomFactory in floorFactory)
+            // The floor factory gives a larger room's factory once for each of its cells.
+            foreach (RoomFactory roomFactory in new HashSet<RoomFactory>(floorFactory))
             {
                 foreach (TriggerGroup group in roomFactory.TriggerGroups)
                 {
