@@ -4,10 +4,11 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    /// <summary>
+    /// Frames are 60 Hz and time runs at its normal speed.
+    /// </summary>
     public static class Time
     {
-        private static float scale = 1f;
-
         /// <summary>
         /// Moves on by one frame in each Engine.RunFrame.
         /// </summary>
@@ -15,13 +16,12 @@ namespace UnityEngine
 
         public static float deltaTime
         {
-            get { return 1f / 60f * scale; }
+            get { return 1f / 60f; }
         }
 
         public static float timeScale
         {
-            get { return scale; }
-            set { scale = value; }
+            get { return 1f; }
         }
     }
 

@@ -47,18 +47,9 @@ namespace UnityEngine
         {
             get { return new Vector3(0, 0, 0); }
         }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
-        }
     }
 
     public struct Color
     {
-        public float r;
-        public float g;
-        public float b;
-        public float a;
     }
 }
