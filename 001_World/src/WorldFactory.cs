@@ -282,6 +282,7 @@ namespace World
                 catch (Exception e)
                 {
                     Debug.Log(e.Message);
+                    throw;
                 }
 
             } else

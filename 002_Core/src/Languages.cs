@@ -56,7 +56,7 @@ public class TextFetcher : MonoBehaviour {
 			int index = line.IndexOf(':');
 			string textID = line.Substring(0, index).Trim();
 			value = line.Substring(index + 1);
-			value = value.TrimStart('\t', ' ');
+			value = value.TrimStart('\t', ' ').TrimEnd('\r');
 
 			// The first definition of an ID wins. Later duplicates are only logged.
 			if (texts.ContainsKey(textID)) {

@@ -106,13 +106,15 @@ namespace Core
         }
 
         /// <summary>
-        /// This only ever stops the layer's timer. Unpausing through here does not restart it; only
-        /// PauseAllExcept starts a timer.
+        /// Pausing stops the layer's timer and unpausing starts it again.
         /// </summary>
         public static void SetPause(UpdateLayer layer, bool val)
         {
             instance.pausedLayers[(int)layer] = val;
-            GetLayerStopwatch(layer).Stop();
+            if (val)
+                GetLayerStopwatch(layer).Stop();
+            else
+                GetLayerStopwatch(layer).Start();
         }
 
         /// <summary>
@@ -244,7 +246,9 @@ namespace Core
 
         private void OnDestroy()
         {
-            ResetAllTimers();
+            // A second manager destroying itself in Awake leaves the live manager's timers alone.
+            if (instance == this)
+                ResetAllTimers();
         }
 
         private void SetupSorting()
@@ -492,9 +496,7 @@ namespace Core
                 passedTime = Time.deltaTime;
             }
 
-            // Clamped to at least one 60 Hz frame. For example, a 0.005 s frame still reports
-            // about 0.0167 s.
-            Constants.Elapsed = Mathf.Max(1f / 60f, passedTime);
+            Constants.Elapsed = passedTime;
             accumulation = 0;
 
             Profiler.BeginSample("UpdateManager");

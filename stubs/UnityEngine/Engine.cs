@@ -12,11 +12,12 @@ namespace UnityEngine
         private static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 
         /// <summary>
-        /// Runs one frame: Time moves on by one frame, each new MonoBehaviour gets Start once, then
-        /// each live one gets Update.
+        /// Runs one frame of the given length: Time moves on by it, each new MonoBehaviour gets
+        /// Start once, then each live one gets Update.
         /// </summary>
-        public static void RunFrame()
+        public static void RunFrame(float seconds = 1f / 60f)
         {
+            Time.deltaTime = seconds;
             Time.realtimeSinceStartup += Time.deltaTime;
             behaviours.RemoveAll(b => b == null);
             List<MonoBehaviour> live = new List<MonoBehaviour>(behaviours);

@@ -5,7 +5,8 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     /// <summary>
-    /// Frames are 60 Hz and time runs at its normal speed.
+    /// Frames last as long as Engine.RunFrame is told, 60 Hz by default, and time runs at its
+    /// normal speed.
     /// </summary>
     public static class Time
     {
@@ -14,10 +15,7 @@ namespace UnityEngine
         /// </summary>
         public static float realtimeSinceStartup { get; internal set; }
 
-        public static float deltaTime
-        {
-            get { return 1f / 60f; }
-        }
+        public static float deltaTime { get; internal set; } = 1f / 60f;
 
         public static float timeScale
         {
@@ -30,11 +28,6 @@ namespace UnityEngine
         public static float Min(float a, float b)
         {
             return Math.Min(a, b);
-        }
-
-        public static float Max(float a, float b)
-        {
-            return Math.Max(a, b);
         }
     }
 

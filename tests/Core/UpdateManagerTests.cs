@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using Core;
 using UnityEngine;
 using Xunit;
@@ -84,6 +85,23 @@ namespace CoreTests
 
             Assert.Equal(new[] { "map.Initialize" }, Calls("map"));
             Assert.Equal(new[] { "world.Initialize", "world.Tick", "world.LateTick" }, Calls("world"));
+
+            // The layer's timer stands still while paused and runs again once unpaused.
+            long pausedTime = UpdateManager.GetLayerTime(UpdateLayer.Map);
+            Thread.Sleep(5);
+            Assert.Equal(pausedTime, UpdateManager.GetLayerTime(UpdateLayer.Map));
+            UpdateManager.SetPause(UpdateLayer.Map, false);
+            Thread.Sleep(5);
+            Assert.True(UpdateManager.GetLayerTime(UpdateLayer.Map) > pausedTime);
+        }
+
+        [Fact]
+        public void ElapsedIsTheFramesTime()
+        {
+            StartManager();
+            Engine.RunFrame(1f / 120f);
+
+            Assert.Equal(1f / 120f, Constants.Elapsed);
         }
 
         [Fact]
