@@ -41,8 +41,7 @@ public class TextFetcher : MonoBehaviour {
 
 		texts = new Dictionary<string, string>();
 
-		string taxt = text.text;
-		string[] lines = taxt.Split('\n');
+		string[] lines = text.text.Split('\n');
 		foreach (string line in lines) {
 			// Skips comments and lines of at most one character, such as a stray carriage return
 			// from CRLF files.
@@ -75,26 +74,26 @@ public class TextFetcher : MonoBehaviour {
 			this.Start();
 		}
 		if (texts.ContainsKey(textID)) {
-			string outputThing = "";
+			string output = "";
 
 			if (parameters != null) {
 				// Each '%' takes the next parameter in order. With "a%b%c" and {"1"}, the result
 				// is "a1bc". Extra parameters are dropped.
-				string[] real = texts[textID].Split('%');
+				string[] parts = texts[textID].Split('%');
 
 				int index = 0;
-				foreach (string s in real) {
-					outputThing += s;
-					if (index++ < parameters.Length && index < real.Length) {
-						outputThing += parameters[index - 1];
+				foreach (string s in parts) {
+					output += s;
+					if (index++ < parameters.Length && index < parts.Length) {
+						output += parameters[index - 1];
 					}
 				}
 			}
 			else {
-				outputThing = texts[textID];
+				output = texts[textID];
 			}
 
-			return outputThing;
+			return output;
 		}
 		Debug.Log("Language: "+Language+" TextID: "+textID+" - Could not be found.");
 		// A missing ID returns the ID itself, so the gap shows on screen.

@@ -108,10 +108,10 @@ namespace Core
         /// <summary>
         /// Pausing stops the layer's timer and unpausing starts it again.
         /// </summary>
-        public static void SetPause(UpdateLayer layer, bool val)
+        public static void SetPause(UpdateLayer layer, bool pause)
         {
-            instance.pausedLayers[(int)layer] = val;
-            if (val)
+            instance.pausedLayers[(int)layer] = pause;
+            if (pause)
                 GetLayerStopwatch(layer).Stop();
             else
                 GetLayerStopwatch(layer).Start();
@@ -339,17 +339,17 @@ namespace Core
                 }
             }
 
-            bool AlreadyExists = false;
+            bool alreadyExists = false;
 
             foreach (Entry ent in instance.items)
             {
                 if (ent.Item == item && ent.Layer == layer)
                 {
-                    AlreadyExists = true;
+                    alreadyExists = true;
                 }
             }
 
-            if (AlreadyExists)
+            if (alreadyExists)
                 throw new ArgumentException("The item already exists in the update manager.", "item");
 
             // Keeps the add buffer sorted by StartOrder, so Initialize runs in StartOrder order.
@@ -377,32 +377,32 @@ namespace Core
                 }
             }
 
-            bool ExistsAnyWhere = false;
+            bool existsAnywhere = false;
             for (int i = 0; i < 2; i++)
             {
                 foreach (Entry ent in instance.newItems[i])
                 {
                     if (ent.Item == item && ent.Layer == layer)
                     {
-                        ExistsAnyWhere = true;
+                        existsAnywhere = true;
                         break;
                     }
                 }
             }
 
-            if (!ExistsAnyWhere)
+            if (!existsAnywhere)
             {
                 foreach (Entry ent in instance.items)
                 {
                     if (ent.Item == item && ent.Layer == layer)
                     {
-                        ExistsAnyWhere = true;
+                        existsAnywhere = true;
                         break;
                     }
                 }
             }
 
-            if (!ExistsAnyWhere)
+            if (!existsAnywhere)
                 throw new ArgumentException("Can't remove an item that is not in the manager.", "item");
 
             // A removal may target an entry still waiting in an add buffer. The removal list then

@@ -67,7 +67,7 @@ namespace World
         /// <summary>
         /// Set from outside through PlayerSpawn. SpawnPlayer() hands it to the world as given.
         /// </summary>
-        private PlayerSpawn ds;
+        private PlayerSpawn playerSpawn;
 
         #region Internal
 
@@ -81,8 +81,8 @@ namespace World
             get { return zoneFactories.Count; }
         }
 
-        internal PlayerSpawn PlayerSpawn { get { return ds; }
-            set { ds = value; } }
+        internal PlayerSpawn PlayerSpawn { get { return playerSpawn; }
+            set { playerSpawn = value; } }
 
         #endregion
 
@@ -146,16 +146,16 @@ namespace World
                 {
                     foreach (var room in floor)
                     {
-                        foreach(var g in room.TeleportDestinations)
+                        foreach(var destination in room.TeleportDestinations)
                         {
                             if(zone.Name == "PORTAL")
-                                forestStart = g;
+                                forestStart = destination;
                             else if(zone.Name == "ICE")
-                                templeStart = g;
+                                templeStart = destination;
                             else if (zone.Name == "FIRE")
-                                volcanoStart = g;
+                                volcanoStart = destination;
                             else if (zone.Name == "MAINPATH")
-                                itanBackyard = g;
+                                itanBackyard = destination;
                             else
                                 throw new Exception("A teleport destination where a teleport destination doesn't belong?");
                         }
@@ -183,11 +183,11 @@ namespace World
                             var targetFloor = targetZone[d.TargetFloor];
                             var targetRoom = targetFloor[d.TargetRoom];
                             // The first door in the target room with a matching ID wins.
-                            foreach (var tf in targetRoom.ZoneDoors)
+                            foreach (var targetDoor in targetRoom.ZoneDoors)
                             {
-                                if (d.TargetDoorID == tf.DoorID)
+                                if (d.TargetDoorID == targetDoor.DoorID)
                                 {
-                                    d.Target = tf;
+                                    d.Target = targetDoor;
                                     break;
                                 }
                             }
@@ -302,15 +302,15 @@ namespace World
                 }
             }
             zoneFactories = new List<ZoneFactory>();
-            foreach (InternalCustomTextAsset tr in files)
+            foreach (InternalCustomTextAsset file in files)
             {
                 // A file name is a zone name followed by a floor number: "Fire2" gives zone FIRE
                 // and index 2. The name must contain a digit, and everything from the first digit
                 // on must parse as an integer, or this throws.
-                int nameEnd = tr.name.IndexOfAny(Numbers);
-                string name = tr.name.Substring(0, (nameEnd));
-                string ind = tr.name.Substring(nameEnd);
-                int index = int.Parse(ind, Parsing.Culture);
+                int nameEnd = file.name.IndexOfAny(Numbers);
+                string name = file.name.Substring(0, nameEnd);
+                string number = file.name.Substring(nameEnd);
+                int index = int.Parse(number, Parsing.Culture);
                 name = name.ToUpperInvariant();
                 var zone = new ZoneFactory(name, this, levelParser, settings.PrefabList, settings.WallShadowMap);
                 // If an existing factory compares equal under ZoneFactory's Equals, the floor goes
@@ -321,7 +321,7 @@ namespace World
                 else
                     zoneFactories.Add(zone);
 
-                zone.AddFloor(tr);
+                zone.AddFloor(file);
             }
         }
 

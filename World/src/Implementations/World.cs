@@ -589,16 +589,16 @@ namespace World.Implementations
 					break;
 				}
 			}
-			Room r = this.zones[zoneIndex].Floors[floorIndex].Rooms[roomX, roomY];
+			Room room = this.zones[zoneIndex].Floors[floorIndex].Rooms[roomX, roomY];
 
 			// Builds a PlayerSpawn from the prefab list at the saved tile with no variables, then
 			// binds it to the chosen room.
 			saveFilePlayerSpawn = (PlayerSpawn)ObjectFactory.CreateObject(prefabList, new FileTile(tile, ObjectType.PlayerSpawn, new Dictionary<string, Variable>()));
-			saveFilePlayerSpawn.RoomID = r.RoomID;
+			saveFilePlayerSpawn.RoomID = room.RoomID;
 
 			// Added to the room's static data so the spawn exists like any placed object when the
 			// room is created or reloaded.
-			r.Data.StaticObjects.Add(saveFilePlayerSpawn);
+			room.Data.StaticObjects.Add(saveFilePlayerSpawn);
 			SpawnPlayer(saveFilePlayerSpawn);
 		}
 
@@ -608,9 +608,9 @@ namespace World.Implementations
 		/// </summary>
 		public static bool IsSameFloor(IRoomID x, IRoomID y)
 		{
-			RoomID xIRoomID = (RoomID)x;
-			RoomID yIRoomID = (RoomID)y;
-			return xIRoomID.Room.Floor == yIRoomID.Room.Floor;
+			RoomID xRoomID = (RoomID)x;
+			RoomID yRoomID = (RoomID)y;
+			return xRoomID.Room.Floor == yRoomID.Room.Floor;
 		}
 
 		/// <summary>
@@ -627,9 +627,9 @@ namespace World.Implementations
 		/// </summary>
 		public static bool IsSameZone(IRoomID x, IRoomID y)
 		{
-			RoomID xIRoomID = (RoomID)x;
-			RoomID yIRoomID = (RoomID)y;
-			return xIRoomID.Room.Floor.Zone == yIRoomID.Room.Floor.Zone;
+			RoomID xRoomID = (RoomID)x;
+			RoomID yRoomID = (RoomID)y;
+			return xRoomID.Room.Floor.Zone == yRoomID.Room.Floor.Zone;
 		}
 
 		public bool SameZone(IRoomID x, IRoomID y)

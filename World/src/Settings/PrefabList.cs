@@ -38,17 +38,17 @@ namespace World.Settings {
         /// </summary>
         public void BuildMap() {
             map = new Dictionary<ObjectType, PrefabListItem>(ObjectTypeEqualityComparer.Default);
-            for (int itt = 0; itt < _entries.Length; itt++) {
-                var point = _entries[itt];
-                if (point == null) {
-                    Debug.LogWarning($"No prefab link for item number {itt}.", this);
+            for (int index = 0; index < _entries.Length; index++) {
+                var item = _entries[index];
+                if (item == null) {
+                    Debug.LogWarning($"No prefab link for item number {index}.", this);
                     continue;
                 }
 
                 try {
-                    map.Add(point.Type, point);
+                    map.Add(item.Type, item);
                 } catch (Exception e) {
-                    Debug.LogWarning($"Invalid entry in prefab map at index {itt}.\n{e}", this);
+                    Debug.LogWarning($"Invalid entry in prefab map at index {index}.\n{e}", this);
                 }
             }
         }
