@@ -13,7 +13,7 @@ namespace Core
         public int Compare(UpdateManager.Entry x, UpdateManager.Entry y)
         {
             // Only the same instance compares as equal.
-            if ((object)x == (object)y)
+            if (x == y)
                 return 0;
 
             if (x.UpdateOrder < y.UpdateOrder)

@@ -272,12 +272,9 @@ namespace World.Factories
         /// </summary>
         public IEnumerator<RoomFactory> GetEnumerator()
         {
-            RoomFactory roomFactory;
-
             foreach (RoomFactory factory in this.roomFactories)
             {
-                roomFactory = factory;
-                yield return roomFactory;
+                yield return factory;
             }
         }
 

@@ -294,8 +294,7 @@ namespace World.Implementations
 
 			activeRoom.RoomComponent.ExitTransitionBegin(triggeredObject);
 
-			var targetTransportPoint = triggeredObject.Target;
-			targetRoom.RoomComponent.EnterTransitionBegin(targetTransportPoint);
+			targetRoom.RoomComponent.EnterTransitionBegin(triggeredObject.Target);
 
 			// percent runs from 0 up to just under 1 and never reaches 1 in a tick, so the End
 			// callbacks below must set the final state.

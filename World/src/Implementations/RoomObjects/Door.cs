@@ -26,7 +26,7 @@ namespace World.Implementations.RoomObjects {
                 this.TargetFloor = vars["floordest"].IntValue - 1;
                 // Uppercased so that matching does not depend on the letter case in the file.
                 this.TargetZone = vars["zone"].StringValue.ToUpperInvariant();
-                this.DoorID = vars["tag"].IntValue; ;
+                this.DoorID = vars["tag"].IntValue;
                 this.TargetDoorID = vars["tagdest"].IntValue;
                 this.Direction = (Core.Direction)vars["direction"].IntValue;
                 this.TriggerID = Triggers.AlwaysOpen;

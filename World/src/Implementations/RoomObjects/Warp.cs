@@ -27,8 +27,7 @@ namespace World.Implementations.RoomObjects
 
         public Warp(PrefabListItem prefab, FileTile fileTile) : base(prefab, fileTile.Position)
         {
-            var variables = fileTile.Variables;
-            WarpDestination = variables["destination"].IntValue;
+            WarpDestination = fileTile.Variables["destination"].IntValue;
 
             TransportationType = TransportationObjectType.Warp;
         }
