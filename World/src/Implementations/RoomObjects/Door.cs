@@ -50,15 +50,15 @@ namespace World.Implementations.RoomObjects {
                     default:
                         throw new EnumException(this.DoorType);
                 }
-                // 9998 sets IsAutoSolid and is stored as 9999, so the check below also marks the
-                // door solid.
-                if (TriggerID == 9998) {
+                // AlwaysLockedAlt sets IsAutoSolid and is stored as AlwaysLocked, so the check below
+                // also marks the door solid.
+                if (TriggerID == Triggers.AlwaysLockedAlt) {
                     IsAutoSolid = true;
-                    TriggerID = 9999;
+                    TriggerID = Triggers.AlwaysLocked;
 				}
 
                 // Zone doors never reach this, so their IsSolid stays false.
-                IsSolid = TriggerID == 9999 || TriggerID == 9997;
+                IsSolid = TriggerID == Triggers.AlwaysLocked || TriggerID == Triggers.FireBasinAlwaysLocked;
 
 
                 this.Direction = (Core.Direction)vars["facing"].IntValue;

@@ -18,7 +18,7 @@ namespace World.Implementations.RoomObjects {
             gate.TriggerGroup = this.TriggerGroup;
             // A "tag" of 0 makes the gate open, and any other value locks it. Set TriggerGroup
             // before the first creation.
-            gate.DoorType = this.TriggerID == 0 ? DoorType.Open : DoorType.TriggerLocked;
+            gate.DoorType = this.TriggerID == Core.Constants.Triggers.AlwaysOpen ? DoorType.Open : DoorType.TriggerLocked;
         }
     }
 }
