@@ -8,8 +8,8 @@ using Xunit;
 namespace WorldTests
 {
     /// <summary>
-    /// W4: through an ITAN zone door into the shop and out where it sends the player; and the
-    /// Itan doors and teleport destinations the build finds (W1).
+    /// Through an ITAN zone door into the shop and out where it sends the player; and the Itan
+    /// doors and teleport destinations the build finds.
     /// </summary>
     public class ItanTests
     {

@@ -24,7 +24,7 @@ namespace WorldTests
     }
 
     /// <summary>
-    /// W7: the wall shadows of a room.
+    /// The wall shadows of a room.
     /// </summary>
     public class ShadowTests
     {

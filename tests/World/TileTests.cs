@@ -8,7 +8,7 @@ using Xunit;
 namespace WorldTests
 {
     /// <summary>
-    /// W6: tile queries on the active room, B1, a 2x1 room over tiles (10, 0) to (29, 9).
+    /// Tile queries on the active room, B1, a 2x1 room over tiles (10, 0) to (29, 9).
     /// </summary>
     public class TileTests
     {

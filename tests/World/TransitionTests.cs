@@ -11,7 +11,7 @@ using Xunit;
 namespace WorldTests
 {
     /// <summary>
-    /// W2 spawning the player, W3 changing room and W5 restarting the room, on the walk of Levels.
+    /// Spawning the player, changing room and restarting the room, on the walk of Levels.
     /// </summary>
     public class TransitionTests
     {

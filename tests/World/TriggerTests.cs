@@ -10,8 +10,8 @@ using Triggers = Core.Constants.Triggers;
 namespace WorldTests
 {
     /// <summary>
-    /// W8: trigger groups. A1 has two pads of group 7, a gate and pad of group 8 and spawn; A1
-    /// and B1 are joined by a door pair of each kind: trigger locked 7, bombable and monster.
+    /// Trigger groups. A1 has two pads of group 7, a gate and pad of group 8 and spawn; A1 and B1
+    /// are joined by a door pair of each kind: trigger locked 7, bombable and monster.
     /// </summary>
     public class TriggerTests
     {
